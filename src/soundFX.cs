@@ -18,10 +18,10 @@ public class soundFX : MonoBehaviour {
 		AudioSource audio = Music.GetComponent<AudioSource>();
 		if (PlayerPrefs.GetInt ("Music") == 0) {
 			Music.mute = false;
-			disable.gameObject.SetActive (true);
+			disable.gameObject.SetActive (false);
 		} else {
 			Music.mute = true;
-			disable.gameObject.SetActive (false);
+			disable.gameObject.SetActive (true);
 		}
 	}
 	
