@@ -82,7 +82,7 @@ public static class Scenes
         string controllerField = Of("clicktospawn", "wtclicktospawn", "CTSEG");
 
         var camera = Camera();
-        Box(Obj("Floor", y: -0.5f), 60, 1, 60, false);
+        Box(Obj("Floor", y: -0.5f), 400, 1, 400, false);
         var light = Add<Light>(Obj("Light", y: 20));
         var device = Obj("Device");
         var music = Add<AudioSource>(Obj("Music"), new { clip = Clip("theme") });
@@ -188,7 +188,7 @@ public static class Scenes
         Btn(over, "Retry", Handler(result, kind == Kind.Endless ? "ResetendLevel" : "ResetLevel"));
         if (kind != Kind.WLevel)
         {
-            var car = Box(Obj("Car", x: 0, z: 6), 4, 2, 2, false);
+            var car = Box(Obj("Car", x: 0, z: 150), 4, 2, 2, false);
             Add<AudioSource>(car, new { clip = Clip("crash") });
             car.AddComponent(kind == Kind.Level ? typeof(CarBehavior) : typeof(endCarBehavior));
         }

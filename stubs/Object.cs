@@ -55,7 +55,8 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
+            var copy = new GameObject(source.name) { tag = source.tag };
+            copy.SetActive(source.activeSelf);
             copy.transform.parent = parent;
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.rotation = source.transform.rotation;
@@ -84,7 +85,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        internal bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         internal bool isPrefab;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }

@@ -15,11 +15,6 @@ namespace UnityEngine
         internal Vector3 min => transform.position + center - size / 2;
         internal Vector3 max => transform.position + center + size / 2;
 
-        internal bool Overlaps(Collider other)
-        {
-            Vector3 a = min, b = max, c = other.min, d = other.max;
-            return a.x < d.x && c.x < b.x && a.y < d.y && c.y < b.y && a.z < d.z && c.z < b.z;
-        }
 
         // Slab test: the distance along the ray to where it enters the box.
         internal bool Hit(Ray ray, out float distance)
@@ -81,12 +76,16 @@ namespace UnityEngine
         {
             List<Collider> live = Live();
             var bodies = live.ConvertAll(c => c.GetComponent<Rigidbody>() != null);
+            var low = live.ConvertAll(c => c.min);
+            var high = live.ConvertAll(c => c.max);
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
-                    if (a.gameObject == b.gameObject || !(bodies[i] || bodies[j]) || !a.Overlaps(b)) continue;
+                    Vector3 p = low[i], q = high[i], r = low[j], t = high[j];
+                    bool overlap = p.x < t.x && r.x < q.x && p.y < t.y && r.y < q.y && p.z < t.z && r.z < q.z;
+                    if (!overlap || !(bodies[i] || bodies[j]) || ReferenceEquals(a.gameObject, b.gameObject)) continue;
                     now.Add((a, b));
                     bool trigger = a.isTrigger || b.isTrigger, was = touching.Contains((a, b));
                     if (trigger) Both(a, b, was ? "OnTriggerStay" : "OnTriggerEnter");

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -38,4 +41,18 @@ public abstract class GameTest
     protected static T Find<T>(string name) where T : class => GameObject.Find(name)?.GetComponent<T>();
 
     protected static string TextOf(string name) => Find<Text>(name).text;
+
+    protected static void TapOn(GameObject go)
+        => Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", go.transform.position.x, go.transform.position.z));
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static List<GameObject> Users() => Host.SceneObjects().Where(go => go.tag == "User").ToList();
+
+    /// <summary>Runs frames until the condition holds, at most the given game seconds.</summary>
+    protected static bool WaitFor(System.Func<bool> condition, float seconds)
+    {
+        for (int i = 0; i < seconds / Host.FrameTime && !condition(); i++) Host.Frame();
+        return condition();
+    }
 }
