@@ -154,9 +154,9 @@ public static class Scenes
             firststar = Label(win, "Star1", "*", false),
             secoundstar = Label(win, "Star2", "*", false),
             therdstar = Label(win, "Star3", "*", false),
-            star1 = 50f,
-            star2 = 100f,
-            star3 = 150f,
+            star1 = 100f,
+            star2 = 200f,
+            star3 = 300f,
         });
         Set(main, new Dictionary<string, object> { [Of("result", "wresult", "results")] = result });
         Add<getLanguage2>(canvas, new
