@@ -214,7 +214,7 @@ public class WTClickToSpawn : MonoBehaviour {
 		money += 200;
 	}
 	/// <summary>
-	/// Resumes after a 4 s delay. The users are fetched as WifiUser, not WTWIFIUser.
+	/// Resumes after a 4 s delay.
 	/// </summary>
 	IEnumerator WaitForGame(){
 		yield return new WaitForSeconds (4f);
@@ -222,7 +222,7 @@ public class WTClickToSpawn : MonoBehaviour {
 		userList.GetComponent<UserHandle> ().setNotFinished ();
 		foreach (Transform child in userList.transform) {
 			if (child.tag == "User") {
-				child.GetComponent<WifiUser> ().setGameNotFinished ();
+				child.GetComponent<WTWIFIUser> ().setGameNotFinished ();
 			}
 		}
 
