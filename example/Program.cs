@@ -16,7 +16,12 @@ public static class Shell
         Host.Frame();
         Show();
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit") Do(line);
+        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        {
+            try { Do(line); }
+            catch (FormatException) { Do("help"); }
+            catch (IndexOutOfRangeException) { Do("help"); }
+        }
     }
 
     /// <summary>Plays one command: click NAME, tap X Z, move X Z, wait SECONDS or show.</summary>
@@ -28,7 +33,7 @@ public static class Shell
         {
             case "click":
                 Button button = Host.SceneObjects().Select(go => go.GetComponent<Button>())
-                    .FirstOrDefault(b => b != null && (b.name == word[1] || Caption(b) == word[1]));
+                    .FirstOrDefault(b => b != null && (b.name == word[1] || Captions(b).FirstOrDefault() == word[1]));
                 if (button == null) Host.Out.WriteLine("no button " + word[1]);
                 else if (!button.interactable) Host.Out.WriteLine(word[1] + " can't be clicked");
                 else
@@ -74,7 +79,9 @@ public static class Shell
         return new Vector3(v[0], v[1], 0);
     }
 
-    static string Caption(Component c) => c.transform.Cast<Transform>().Select(t => t.GetComponent<Text>()).FirstOrDefault(t => t != null)?.text;
+    /// <summary>The texts on a button: its caption first, then any lit stars.</summary>
+    static string[] Captions(Component c) => c.transform.Cast<Transform>()
+        .Where(t => t.gameObject.activeInHierarchy && t.GetComponent<Text>() != null).Select(t => t.GetComponent<Text>().text).ToArray();
 
     public static void Show()
     {
@@ -85,7 +92,7 @@ public static class Shell
             if (go.GetComponent<Text>() is Text text && go.transform.parent?.GetComponent<Button>() == null)
                 Host.Out.WriteLine($"text {go.name}: {Short(text.text)}");
             if (go.GetComponent<Button>() is Button button)
-                Host.Out.WriteLine($"button {go.name}{(Caption(button) is string c ? " \"" + c + "\"" : "")}: {(button.interactable ? "clickable" : "locked")}");
+                Host.Out.WriteLine($"button {go.name}{string.Concat(Captions(button).Select(c => " " + c))}: {(button.interactable ? "clickable" : "locked")}");
             if (go.GetComponent<Slider>() is Slider slider)
                 Host.Out.WriteLine($"slider {go.name}: {slider.value:0} / {slider.maxValue:0}");
             if (go.tag == "User" || go.tag == "Coins" || go.tag == "WIFI" || go.transform.parent?.name == "Device")
