@@ -95,7 +95,7 @@ public static class Shell
                 Host.Out.WriteLine($"button {go.name}{string.Concat(Captions(button).Select(c => " " + c))}: {(button.interactable ? "clickable" : "locked")}");
             if (go.GetComponent<Slider>() is Slider slider)
                 Host.Out.WriteLine($"slider {go.name}: {slider.value:0} / {slider.maxValue:0}");
-            if (go.tag == "User" || go.tag == "Coins" || go.tag == "WIFI" || go.transform.parent?.name == "Device")
+            if (go.tag == "User" || go.tag == "Player" || go.tag == "Coins" || go.tag == "WIFI" || go.transform.parent?.name == "Device")
                 Host.Out.WriteLine($"{(go.tag == "Untagged" ? "device" : go.tag)} {go.name} at {go.transform.position}"
                     + (go.GetComponent<Animator>()?.state is string state ? " " + state : "")
                     + (go.transform.Find("Coin(Clone)") != null ? " with a coin overhead" : ""));
