@@ -33,14 +33,14 @@ public static class Scenes
         var captions = new Dictionary<string, object>();
         foreach (string caption in new[] { "leaderboard", "levelmod", "Endlessmod", "SelectLevel", "SelectLevel2", "SelectLanguage", "quit", "HTP", "ATG", "HTPT", "ATGT" })
             captions[caption] = Label(menu, caption, "");
-        var language = Add<GetLanguage>(menu, captions);
+        Add<GetLanguage>(menu, captions);
         var sound = Obj("Sound");
         var music = Add<AudioSource>(Obj("Music", sound), new { clip = Clip("theme") });
         var sfx = Add<soundFX>(sound, new { Music = music, disable = Label(sound, "MusicOffIcon", "music off") });
         var buttons = new List<Button> { Btn(menu, "MusicToggle", sfx.MuteMusic) };
         var languages = Add<multilanguage>(Obj("Languages", menu));
         foreach (string name in new[] { "English", "Arabic", "France", "Thai", "China", "Spain" })
-            buttons.Add(Btn(languages.gameObject, name, (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), languages, name)));
+            buttons.Add(Btn(languages.gameObject, name, Handler(languages, name)));
         Add<ForAds>(Obj("Ads"));
         buttons.Add(Btn(menu, "EndlessMode", Add<LoadScene>(Obj("SceneLoader")).loadscene));
         buttons.AddRange(SelectPanel<LevelManager_Script, LevelManager_Script.level>(menu, "Level", (Text)captions["SelectLevel"]));

@@ -8,8 +8,6 @@ public class EndlessTests : GameTest
 
     static ClikeToSpawnEG Round => Find<ClikeToSpawnEG>("Main Camera");
 
-    static Vector3[] Positions() => Users().Select(u => u.transform.position).ToArray();
-
     static Transform[] Devices() => GameObject.Find("Device").transform.Cast<Transform>().ToArray();
 
     [Fact]

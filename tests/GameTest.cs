@@ -49,6 +49,8 @@ public abstract class GameTest
 
     protected static List<GameObject> Users() => Host.SceneObjects().Where(go => go.tag == "User").ToList();
 
+    protected static Vector3[] Positions() => Users().Select(u => u.transform.position).ToArray();
+
     /// <summary>Runs frames until the condition holds, at most the given game seconds.</summary>
     protected static bool WaitFor(System.Func<bool> condition, float seconds)
     {

@@ -13,8 +13,6 @@ public class LevelTests : GameTest
 
     static bool[] Clickable(params string[] names) => names.Select(n => Find<Button>(n).interactable).ToArray();
 
-    static Vector3[] Positions() => Users().Select(u => u.transform.position).ToArray();
-
     [Fact]
     public void J8_round_ends_with_score_best_stars_and_unlock_then_stops()
     {

@@ -6,8 +6,6 @@ public class WLevelTests : GameTest
 {
     static WTClickToSpawn Round => Find<WTClickToSpawn>("Main Camera");
 
-    static Vector3[] Positions() => Users().Select(u => u.transform.position).ToArray();
-
     [Fact]
     public void J18_second_set_round_places_wifi_pays_and_records_its_own_result()
     {
