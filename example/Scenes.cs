@@ -147,13 +147,14 @@ public static class Scenes
         if (kind != Kind.Endless) Set(main, new { secondText = Label(panel, "SecondText", "") });
 
         Component result = Obj("Results").AddComponent(Of(typeof(Results), typeof(WResult), typeof(Results)));
+        var scores = Of(win, win, over);
         Set(result, new
         {
-            scoreText = Label(win, "Score", ""),
-            highscoreText = Label(win, "HighScore", ""),
-            firststar = Label(win, "Star1", "*", false),
-            secoundstar = Label(win, "Star2", "*", false),
-            therdstar = Label(win, "Star3", "*", false),
+            scoreText = Label(scores, "Score", ""),
+            highscoreText = Label(scores, "HighScore", ""),
+            firststar = Label(scores, "Star1", "*", false),
+            secoundstar = Label(scores, "Star2", "*", false),
+            therdstar = Label(scores, "Star3", "*", false),
             star1 = 100f,
             star2 = 200f,
             star3 = 300f,

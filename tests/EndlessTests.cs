@@ -54,6 +54,7 @@ public class EndlessTests : GameTest
         Assert.True(WaitFor(() => Shown("gameOver"), 60));
         Assert.Single(Users(), u => u.GetComponent<Animator>().state == "Dead");
         Assert.False(Shown("GamePanel"));
+        Assert.True(Shown("Score") && Shown("HighScore"));
         Assert.Equal(((int)PlayerPrefs.GetFloat("Level0_highscore")).ToString(), Find<Results>("Results").scoreText.text);
         Assert.True(PlayerPrefs.GetFloat("Level0_highscore") > 11);
         Vector3[] frozen = Positions();
