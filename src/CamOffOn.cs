@@ -132,7 +132,7 @@ public class CamOffOn : MonoBehaviour
       SecCam.enabled = false;
       PlayerCam.enabled = false;
       MainCam.enabled = true;
-      SecCam.enabled = true;
+      firstCam.enabled = true;
       joystick.SetActive(false);
       BTN.SetActive(true);
       Player.SetActive(false);
@@ -180,7 +180,7 @@ public class CamOffOn : MonoBehaviour
       SecCam.enabled = false;
       PlayerCam.enabled = false;
       MainCam.enabled = true;
-      SecCam.enabled = true;
+      firstCam.enabled = true;
       joystick.SetActive(false);
       BTN.SetActive(true);
       Player.SetActive(false);

@@ -31,9 +31,12 @@ public class Results : MonoBehaviour
 
         CheckCurrentLevel();
 
-        // Score is still 0 here, so any threshold of 0 or less lights its star, and SaveMyGame
-        // already runs on load.
-        resultscore();
+        // Score is still 0 here unless countscore has run, so no star is lit and nothing is saved
+        // on load.
+        if (Score > 0)
+        {
+            resultscore();
+        }
 
 
     }
@@ -142,10 +145,11 @@ public class Results : MonoBehaviour
     {
         int tmp = CurrentLevel + 1;
 
-        // On level 20, tmp is 21, so neither the unlock nor the star count is written.
+        // On level 20, tmp is 21, so no level is unlocked; the star count is still written.
         if (tmp < LevelAmount)
         {
             PlayerPrefs.SetInt("Level" + tmp.ToString(), 1);
+        }
            
 			
 			// Stored stars only ever go up.
@@ -154,7 +158,6 @@ public class Results : MonoBehaviour
 				PlayerPrefs.SetInt("Level" + CurrentLevel.ToString() + "_Star", i);
 			}
 
-		}
 	}
 
 

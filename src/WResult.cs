@@ -30,9 +30,12 @@ public class WResult : MonoBehaviour
 
         CheckCurrentLevel();
 
-        // Score is still 0 here, so any threshold of 0 or less lights its star, and SaveMyGame
-        // runs on load.
-        resultscore();
+        // Score is still 0 here unless countscore has run, so no star is lit and nothing is saved
+        // on load.
+        if (Score > 0)
+        {
+            resultscore();
+        }
 
 
     }
@@ -125,10 +128,11 @@ public class WResult : MonoBehaviour
     {
         int tmp = CurrentLevel + 1;
 
-        // On level 20 nothing is written, including its star count.
+        // On level 20 no level is unlocked, but its star count is written.
         if (tmp < LevelAmount)
         {
             PlayerPrefs.SetInt("WLevel" + tmp.ToString(), 1);
+        }
 
 
             // Stored stars only increase.
@@ -137,7 +141,6 @@ public class WResult : MonoBehaviour
                 PlayerPrefs.SetInt("WLevel" + CurrentLevel.ToString() + "_Star", i);
             }
 
-        }
     }
 
 

@@ -11,6 +11,8 @@ public class LevelTests : GameTest
 
     static string Anim(GameObject user) => user.GetComponent<Animator>().state;
 
+    static bool MapListens => Find<CamOffOn>("CamOffOn").firstCam.enabled && !Find<CamOffOn>("CamOffOn").SecCam.enabled;
+
     static bool[] Clickable(params string[] names) => names.Select(n => Find<Button>(n).interactable).ToArray();
 
     [Fact]
@@ -22,9 +24,11 @@ public class LevelTests : GameTest
         Assert.Equal("186.98", TextOf("SecondText"));
         Assert.InRange(int.Parse(TextOf("ScoreText")), 2, 3);
         Assert.Equal(3f, Find<Slider>("PowerSlider").value, 2);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
         Assert.True(WaitFor(() => Shown("Win"), 300));
         Assert.False(Shown("GamePanel"));
         Assert.False(Shown("Player"));
+        Assert.True(MapListens);
         int score = int.Parse(TextOf("Score"));
         Assert.InRange(score, 200, 299);
         Assert.Equal(score.ToString(), TextOf("HighScore"));
@@ -51,13 +55,13 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_the_last_level_unlocks_nothing()
+    public void J8_the_last_level_unlocks_nothing_and_keeps_its_stars()
     {
         Load("Level20");
         Assert.True(WaitFor(() => Shown("Win"), 300));
         Assert.True(PlayerPrefs.GetFloat("Level20_highscore") > 0);
         Assert.Equal(0, PlayerPrefs.GetInt("Level21"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Level20_Star"));
+        Assert.Equal(2, PlayerPrefs.GetInt("Level20_Star"));
     }
 
     [Fact]
@@ -261,6 +265,7 @@ public class LevelTests : GameTest
         Assert.False(Shown("Player") || Shown("joystick") || Shown("Wifi2"));
         Assert.True(Shown("BTN"));
         Assert.Equal("Main Camera", Camera.main.name);
+        Assert.True(MapListens);
         Host.Run(0.5f);
         Assert.NotEqual(frozen, Positions().Take(frozen.Length));
     }

@@ -11,6 +11,7 @@ public class WLevelTests : GameTest
     {
         Load("WLevel1");
         Host.Run(0.1f);
+        Assert.Equal(0, PlayerPrefs.GetInt("WLevel2"));
         GameObject user = Users().Single();
         Assert.NotNull(user.GetComponent<WTWIFIUser>());
         Do("click WifiBtn");
