@@ -17,7 +17,7 @@ public class ClickToSpawn : MonoBehaviour {
 		} else {
 			Music.mute = false;
 		}
-		PlayerPrefs.SetInt ("showAD", 0);
+		PlayerPrefs.SetInt ("ShowAd", 0);
 	
 	}
 	

@@ -64,7 +64,7 @@ public class ClikeToSpawnEG : MonoBehaviour
       {
          Music.mute = false;
       }
-      PlayerPrefs.SetInt("showAD", 0);
+      PlayerPrefs.SetInt("ShowAd", 0);
       StartCoroutine(WaitForGamestart());
    }
 

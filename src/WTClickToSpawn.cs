@@ -16,7 +16,7 @@ public class WTClickToSpawn : MonoBehaviour {
 		} else {
 			Music.mute = false;
 		}
-		PlayerPrefs.SetInt ("showAD", 0);
+		PlayerPrefs.SetInt ("ShowAd", 0);
 	
 	}
 	

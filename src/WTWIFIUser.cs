@@ -98,7 +98,7 @@ public class WTWIFIUser : MonoBehaviour
       {
          ChangeUserActive();
       }
-      if (col.tag.Equals("user"))
+      if (col.tag.Equals("User"))
       {
          GoBack();
       }

@@ -86,8 +86,7 @@ public class WifiUser : MonoBehaviour {
 			ChangeUserActive ();
 
 		}
-		// The lowercase tag "user" is not the same as the "User" tag used elsewhere.
-		if (col.tag == "user") {
+		if (col.tag == "User") {
 			GoBack ();
 		}
 	}

@@ -95,7 +95,7 @@ public class endlesswifiuser : MonoBehaviour {
       {
          ChangeUserActive();
       }
-      if (col.tag.Equals("user"))
+      if (col.tag.Equals("User"))
       {
          GoBack();
       }
