@@ -27,7 +27,7 @@ public class LevelManager_Script :  MonoBehaviour {
 		{
 			foreach (level Level in LevelList)
 			{
-				GameObject panel = (GameObject)Instantiate(levelButton);
+				GameObject panel = Instantiate(levelButton);
 				LevelButtenNew button = panel.GetComponent<LevelButtenNew>();
 				button.LevelText.text = Level.LevelText;
 				// A stored 1 unlocks the level. Any other or missing value keeps the inspector

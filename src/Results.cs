@@ -210,10 +210,10 @@ public class Results : MonoBehaviour
 
     public void Puase()
     {
-        (Time.timeScale) = 0f;
+        Time.timeScale = 0f;
     }
     public void Cuntinoe()
     {
-        (Time.timeScale) = 1f;
+        Time.timeScale = 1f;
     }
 }

@@ -184,11 +184,11 @@ public class WResult : MonoBehaviour
 
     public void Puase()
     {
-        (Time.timeScale) = 0f;
+        Time.timeScale = 0f;
     }
     public void Cuntinoe()
     {
-        (Time.timeScale) = 1f;
+        Time.timeScale = 1f;
     }
 
 }

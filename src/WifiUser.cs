@@ -93,7 +93,7 @@ public class WifiUser : MonoBehaviour {
 
 	private void MoveUp(){
 		if (!isidle) {
-			gameObject.transform.position += gameObject.transform.forward /(float) speed;
+			gameObject.transform.position += gameObject.transform.forward / speed;
 		}
 	}
 	private void StopIt(){
