@@ -20,8 +20,6 @@ public class CarBehavior : MonoBehaviour {
 			// The user is put into its dead state before the round is failed, so the fail screen
 			// opens on the dead animation.
 			col.gameObject.GetComponent<WifiUser> ().SetToDie ();
-			Vector3 temp = gameObject.transform.position;
-			temp.y = 0;
 			AudioSource audioSource = GetComponent<AudioSource> ();
 			if (audioSource != null) {
 				audioSource.Play ();

@@ -26,7 +26,7 @@ public class WifiUser : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		AudioSource audio = Happy.GetComponent<AudioSource>();
+		Happy.GetComponent<AudioSource>();
 
 		// One of 8 headings, 45 degrees apart; the range 0–8 excludes 8.
 		direction = Random.Range (0, 8);

@@ -20,8 +20,6 @@ public class endCarBehavior : MonoBehaviour {
       if (col.gameObject.tag.Equals("User"))
       {
          col.gameObject.GetComponent<endlesswifiuser>().SetToDie();
-         Vector3 pos = gameObject.transform.position;
-         pos.y = 0;
 
          AudioSource audio= GetComponent<AudioSource>();
          if (audio != null)

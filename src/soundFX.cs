@@ -15,7 +15,7 @@ public class soundFX : MonoBehaviour {
 	}
 	// Use this for initialization
 	void Start () {
-		AudioSource audio = Music.GetComponent<AudioSource>();
+		Music.GetComponent<AudioSource>();
 		if (PlayerPrefs.GetInt ("Music") == 0) {
 			Music.mute = false;
 			disable.gameObject.SetActive (false);
