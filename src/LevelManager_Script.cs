@@ -73,8 +73,8 @@ public class LevelManager_Script :  MonoBehaviour {
 			GameObject[] levelButtons = GameObject.FindGameObjectsWithTag("LevelButton");
 			foreach (GameObject levelButton in levelButtons)
 			{
-				LevelButtenNew Tmp = levelButton.GetComponent<LevelButtenNew>();
-				PlayerPrefs.SetInt("Level" + Tmp.LevelText.text, Tmp.unlocked);
+				LevelButtenNew button = levelButton.GetComponent<LevelButtenNew>();
+				PlayerPrefs.SetInt("Level" + button.LevelText.text, button.unlocked);
 			
 			}
 		}

@@ -21,7 +21,7 @@ public class Results : MonoBehaviour
     /// <summary>
     /// 21 bounds levels 1 to 20. The scene scan, unlocks and NextLevel all stop below it.
     /// </summary>
-    private int i, LevelAmount = 21;
+    private int stars, LevelAmount = 21;
     // Use this for initialization
     void Start()
     {
@@ -114,25 +114,25 @@ public class Results : MonoBehaviour
     public void resultscore()
     {
 
-        // Checked in ascending order, so i ends at the highest star reached when star1 <= star2 <=
-        // star3. If none is reached, i keeps its earlier value.
+        // Checked in ascending order, so stars ends at the highest star reached when star1 <= star2
+        // <= star3. If none is reached, stars keeps its earlier value.
         if (Score >= star1)
         {
 
             firststar.SetActive(true);
-            i = 1;
+            stars = 1;
         }
 
         if (Score >= star2)
         {
             secoundstar.SetActive(true);
-            i = 2;
+            stars = 2;
         }
 
         if (Score >= star3)
         {
             therdstar.SetActive(true);
-            i = 3;
+            stars = 3;
         }
 
 
@@ -143,19 +143,19 @@ public class Results : MonoBehaviour
 
     private void SaveMyGame()
     {
-        int tmp = CurrentLevel + 1;
+        int nextLevel = CurrentLevel + 1;
 
-        // On level 20, tmp is 21, so no level is unlocked; the star count is still written.
-        if (tmp < LevelAmount)
+        // On level 20, nextLevel is 21, so no level is unlocked; the star count is still written.
+        if (nextLevel < LevelAmount)
         {
-            PlayerPrefs.SetInt("Level" + tmp.ToString(), 1);
+            PlayerPrefs.SetInt("Level" + nextLevel.ToString(), 1);
         }
            
 			
 			// Stored stars only ever go up.
-			if (PlayerPrefs.GetInt("Level" + CurrentLevel.ToString() + "_Star") < i)
+			if (PlayerPrefs.GetInt("Level" + CurrentLevel.ToString() + "_Star") < stars)
 			{
-				PlayerPrefs.SetInt("Level" + CurrentLevel.ToString() + "_Star", i);
+				PlayerPrefs.SetInt("Level" + CurrentLevel.ToString() + "_Star", stars);
 			}
 
 	}
@@ -200,10 +200,10 @@ public class Results : MonoBehaviour
 
     public void NextLevel()
     {
-        int tmp = CurrentLevel + 1;
-        if (tmp < LevelAmount)
+        int nextLevel = CurrentLevel + 1;
+        if (nextLevel < LevelAmount)
         {
-            SceneManager.LoadScene("Level" + tmp);
+            SceneManager.LoadScene("Level" + nextLevel);
         }
 
     }

@@ -20,8 +20,8 @@ public class UserHandle : MonoBehaviour {
 	/// <summary>
 	/// Starting at 99 makes the first tick reach 100, so the first spawn is tried straight away.
 	/// </summary>
-	int num = 99;
-	int sum = 0;
+	int ticks = 99;
+	int spawnAttempts = 0;
 	const int allNum = 10;
 	private bool gameFinished = false;
 
@@ -29,20 +29,20 @@ public class UserHandle : MonoBehaviour {
 		if (gameFinished) {
 			return;
 		}
-		num = num + 1;
-		// sum is reset once it reaches 9, so it never gets to allNum (10) and the cap below never
-		// stops spawning.
-		if (sum >= 9) {
-			sum = 0;
+		ticks = ticks + 1;
+		// spawnAttempts is reset once it reaches 9, so it never gets to allNum (10) and the cap
+		// below never stops spawning.
+		if (spawnAttempts >= 9) {
+			spawnAttempts = 0;
 		}
-		if (num >= 100) {
-			if (sum >= allNum) {
+		if (ticks >= 100) {
+			if (spawnAttempts >= allNum) {
 				return;
 			}
-			num = 0;
-			sum = sum + 1;
-			// A spawn attempt counts toward sum even when every point is busy and nobody is
-			// created.
+			ticks = 0;
+			spawnAttempts = spawnAttempts + 1;
+			// A spawn attempt counts toward spawnAttempts even when every point is busy and nobody
+			// is created.
 			GameObject[] spawnable = GetSpawnableList ();
 			if ((spawnable.Count () > 0)) {
 				GameObject newUser = Instantiate (user);

@@ -20,7 +20,7 @@ public class WResult : MonoBehaviour
     int CurrentLevel;
     private float Score;
     public float star1, star2, star3;
-    private int i, LevelAmount = 21;
+    private int stars, LevelAmount = 21;
     // Use this for initialization
     void Start()
     {
@@ -98,24 +98,24 @@ public class WResult : MonoBehaviour
     public void resultscore()
     {
 
-        // Ascending checks leave i at the highest star reached, assuming star1 <= star2 <= star3.
+        // Ascending checks leave stars at the highest star reached, assuming star1 <= star2 <= star3.
         if (Score >= star1)
         {
 
             firststar.SetActive(true);
-            i = 1;
+            stars = 1;
         }
 
         if (Score >= star2)
         {
             secoundstar.SetActive(true);
-            i = 2;
+            stars = 2;
         }
 
         if (Score >= star3)
         {
             therdstar.SetActive(true);
-            i = 3;
+            stars = 3;
         }
 
 
@@ -126,19 +126,19 @@ public class WResult : MonoBehaviour
 
     private void SaveMyGame()
     {
-        int tmp = CurrentLevel + 1;
+        int nextLevel = CurrentLevel + 1;
 
         // On level 20 no level is unlocked, but its star count is written.
-        if (tmp < LevelAmount)
+        if (nextLevel < LevelAmount)
         {
-            PlayerPrefs.SetInt("WLevel" + tmp.ToString(), 1);
+            PlayerPrefs.SetInt("WLevel" + nextLevel.ToString(), 1);
         }
 
 
             // Stored stars only increase.
-            if (PlayerPrefs.GetInt("WLevel" + CurrentLevel.ToString() + "_Star") < i)
+            if (PlayerPrefs.GetInt("WLevel" + CurrentLevel.ToString() + "_Star") < stars)
             {
-                PlayerPrefs.SetInt("WLevel" + CurrentLevel.ToString() + "_Star", i);
+                PlayerPrefs.SetInt("WLevel" + CurrentLevel.ToString() + "_Star", stars);
             }
 
     }
@@ -174,10 +174,10 @@ public class WResult : MonoBehaviour
     }
     public void NextLevel()
     {
-        int tmp = CurrentLevel + 1;
-        if (tmp < LevelAmount)
+        int nextLevel = CurrentLevel + 1;
+        if (nextLevel < LevelAmount)
         {
-            SceneManager.LoadScene("WLevel" + tmp);
+            SceneManager.LoadScene("WLevel" + nextLevel);
         }
 
     }

@@ -71,8 +71,8 @@ public class WTLevelManager_Script :  MonoBehaviour {
 			GameObject[] levelButtons = GameObject.FindGameObjectsWithTag("LevelButton");
 			foreach (GameObject levelButton in levelButtons)
 			{
-				LevelButtenNew Tmp = levelButton.GetComponent<LevelButtenNew>();
-				PlayerPrefs.SetInt("WLevel" + Tmp.LevelText.text, Tmp.unlocked);
+				LevelButtenNew button = levelButton.GetComponent<LevelButtenNew>();
+				PlayerPrefs.SetInt("WLevel" + button.LevelText.text, button.unlocked);
 			
 			}
 		}
