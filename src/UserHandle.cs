@@ -44,7 +44,7 @@ public class UserHandle : MonoBehaviour {
 			// A spawn attempt counts toward spawnAttempts even when every point is busy and nobody
 			// is created.
 			GameObject[] spawnable = GetSpawnableList ();
-			if ((spawnable.Count () > 0)) {
+			if (spawnable.Count () > 0) {
 				GameObject newUser = Instantiate (user);
 				newUser.transform.SetParent (gameObject.transform);
 				// The list is built a second time; it may be shorter than spawnable if a point
