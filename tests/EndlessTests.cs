@@ -11,7 +11,7 @@ public class EndlessTests : GameTest
     static Transform[] Devices() => GameObject.Find("Device").transform.Cast<Transform>().ToArray();
 
     [Fact]
-    public void J19_users_then_panel_appear_devices_place_and_the_walk_returns()
+    public void Users_then_panel_appear_devices_place_and_the_walk_returns()
     {
         Load("Endless");
         Host.Run(7.9f);
@@ -47,7 +47,7 @@ public class EndlessTests : GameTest
     }
 
     [Fact]
-    public void J19_a_car_hit_fails_the_round_records_the_score_and_play_more_resumes()
+    public void A_car_hit_fails_the_round_records_the_score_and_play_more_resumes()
     {
         Random.InitState(CarHitSeed);
         Load("Endless");
@@ -67,7 +67,7 @@ public class EndlessTests : GameTest
     }
 
     [Fact]
-    public void J16_retry_after_an_endless_fail_reloads_build_index_24()
+    public void Retry_after_an_endless_fail_reloads_build_index_24()
     {
         Random.InitState(CarHitSeed);
         Load("Endless");

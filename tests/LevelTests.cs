@@ -16,7 +16,7 @@ public class LevelTests : GameTest
     static bool[] Clickable(params string[] names) => names.Select(n => Find<Button>(n).interactable).ToArray();
 
     [Fact]
-    public void J8_round_ends_with_score_best_stars_and_unlock_then_stops()
+    public void Round_ends_with_score_best_stars_and_unlock_then_stops()
     {
         Load("Level1");
         Host.Run(3);
@@ -43,7 +43,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_a_lower_score_keeps_the_best_and_the_stars()
+    public void A_lower_score_keeps_the_best_and_the_stars()
     {
         PlayerPrefs.SetFloat("Level1_highscore", 999);
         PlayerPrefs.SetInt("Level1_Star", 3);
@@ -55,7 +55,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J8_the_last_level_unlocks_nothing_and_keeps_its_stars()
+    public void The_last_level_unlocks_nothing_and_keeps_its_stars()
     {
         Load("Level20");
         Assert.True(WaitFor(() => Shown("Win"), 300));
@@ -65,7 +65,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J9_users_spawn_at_free_points_wander_and_break_the_handrail()
+    public void Users_spawn_at_free_points_wander_and_break_the_handrail()
     {
         Load("Level1");
         GameObject first = Users().Single();
@@ -81,7 +81,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_wifi_station_holds_users_who_pay_then_walk_on_and_it_goes()
+    public void Wifi_station_holds_users_who_pay_then_walk_on_and_it_goes()
     {
         Load("Level1");
         Host.Run(0.1f);
@@ -114,7 +114,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_a_tap_on_an_object_tagged_Button_places_nothing()
+    public void A_tap_on_an_object_tagged_Button_places_nothing()
     {
         Load("Level1");
         Do("click WifiBtn", "tap 15 15");
@@ -126,7 +126,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J10_prices_lock_and_unlock_the_three_buttons()
+    public void Prices_lock_and_unlock_the_three_buttons()
     {
         Load("Level1");
         Do("click AdCoin");
@@ -147,7 +147,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J11_hifi_turns_users_back_once_a_second_and_goes_after_1s()
+    public void Hifi_turns_users_back_once_a_second_and_goes_after_1s()
     {
         Load("Level1");
         Host.Run(0.1f);
@@ -170,7 +170,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J12_satellite_makes_every_user_happy_and_earning_for_2s()
+    public void Satellite_makes_every_user_happy_and_earning_for_2s()
     {
         Load("Level1");
         Host.Run(4);
@@ -187,7 +187,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J13_a_car_hit_kills_the_user_and_fails_the_round_unscored()
+    public void A_car_hit_kills_the_user_and_fails_the_round_unscored()
     {
         Random.InitState(CarHitSeed);
         Load("Level1");
@@ -203,7 +203,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J14_rewarded_videos_add_time_resume_play_and_add_coins()
+    public void Rewarded_videos_add_time_resume_play_and_add_coins()
     {
         Random.InitState(CarHitSeed);
         Load("Level1");
@@ -226,7 +226,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J14_a_skipped_or_failed_video_grants_nothing()
+    public void A_skipped_or_failed_video_grants_nothing()
     {
         Load("Level1");
         UnityEngine.Advertisements.Advertisement.nextResult = UnityEngine.Advertisements.ShowResult.Skipped;
@@ -239,7 +239,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J15_full_power_bar_starts_a_walk_that_a_wifi_pickup_ends()
+    public void Full_power_bar_starts_a_walk_that_a_wifi_pickup_ends()
     {
         Load("Level1");
         Slider power = Find<Slider>("PowerSlider");
@@ -271,7 +271,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J16_result_buttons_pause_continue_restart_next_and_menu()
+    public void Result_buttons_pause_continue_restart_next_and_menu()
     {
         Load("Level1");
         Do("click Pause");
@@ -296,7 +296,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J17_stop_all_shows_its_buttons_briefly_and_the_object_logs_a_click()
+    public void Stop_all_shows_its_buttons_briefly_and_the_object_logs_a_click()
     {
         Load("Level1");
         Assert.False(Shown("StopWifi") || Shown("StopHifi"));

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void J1_language_buttons_set_the_menu_and_level_captions()
+    public void Language_buttons_set_the_menu_and_level_captions()
     {
         Load("Start");
         Assert.Equal("Level", TextOf("levelmod"));
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_music_toggle_is_saved_and_read_back_by_the_next_scenes()
+    public void Music_toggle_is_saved_and_read_back_by_the_next_scenes()
     {
         Load("Start");
         Assert.False(Shown("MusicOffIcon"));
@@ -45,7 +45,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_each_click_of_a_menu_button_plays_its_sound()
+    public void Each_click_of_a_menu_button_plays_its_sound()
     {
         Load("Start");
         Do("click English", "click English");
@@ -53,7 +53,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_level_select_unlocks_lights_stars_saves_and_loads_levels()
+    public void Level_select_unlocks_lights_stars_saves_and_loads_levels()
     {
         PlayerPrefs.SetInt("Level3", 1);
         PlayerPrefs.SetInt("Level3_Star", 2);
@@ -73,7 +73,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_second_level_set_uses_its_own_keys_and_scenes()
+    public void Second_level_set_uses_its_own_keys_and_scenes()
     {
         PlayerPrefs.SetInt("WLevel2", 1);
         PlayerPrefs.SetInt("WLevel2_Star", 3);
@@ -88,7 +88,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J6_endless_button_loads_build_index_24()
+    public void Endless_button_loads_build_index_24()
     {
         Load("Start");
         Do("click EndlessMode");
@@ -96,7 +96,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_interstitial_shows_on_starts_1_8_15_when_ready()
+    public void Interstitial_shows_on_starts_1_8_15_when_ready()
     {
         var shownOn = new System.Collections.Generic.List<int>();
         for (int start = 1; start <= 15; start++)

@@ -7,7 +7,7 @@ public class WLevelTests : GameTest
     static WTClickToSpawn Round => Find<WTClickToSpawn>("Main Camera");
 
     [Fact]
-    public void J18_second_set_round_places_wifi_pays_and_records_its_own_result()
+    public void Second_set_round_places_wifi_pays_and_records_its_own_result()
     {
         Load("WLevel1");
         Host.Run(0.1f);
@@ -33,7 +33,7 @@ public class WLevelTests : GameTest
     }
 
     [Fact]
-    public void J18_after_missionFail_addTime_resumes_the_users_4s_later()
+    public void After_missionFail_addTime_resumes_the_users_4s_later()
     {
         Load("WLevel1");
         Host.Run(4);

@@ -3,7 +3,7 @@ using Xunit;
 public class WorldTests
 {
     [Fact]
-    public void J20_totals_add_up_the_twenty_levels()
+    public void Totals_add_up_the_twenty_levels()
     {
         var w = new world();
         Assert.Equal(20, w.TotalLevels);
